@@ -25,7 +25,6 @@ namespace StringReversalLibrary
         public string ReverseString(string originalString)
         {
             string holder;
-            string token;
 
                
                 //Pull the token off the incoming request
