@@ -38,15 +38,15 @@ namespace StringReversalLibrary
                 int lenOriginal = originalString.Length;
                 // Empty input gives a zero-length array, so the loop is skipped and an empty
                 // string is returned.
-                var bytes = new char[lenOriginal];
+                var chars = new char[lenOriginal];
 
                 for (int x = 0; x < lenOriginal; x++)
                 {
                     // Fills from the end of the string. For "abc" with length 3, x=0 reads index
                     // 2, x=1 reads index 1 and x=2 reads index 0, which gives "cba".
-                    bytes[x] = originalString[lenOriginal - 1 - x];
+                    chars[x] = originalString[lenOriginal - 1 - x];
                 }
-                string reversedString = new string(bytes);
+                string reversedString = new string(chars);
 
                 OutputResults(originalString, reversedString);
                 return reversedString;
